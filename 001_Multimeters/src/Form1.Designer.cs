@@ -442,6 +442,7 @@ namespace Multimeters
             this.doubleBufferListView1.UseCompatibleStateImageBehavior = false;
             this.doubleBufferListView1.View = System.Windows.Forms.View.Details;
             this.doubleBufferListView1.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(this.doubleBufferListView1_ColumnClick);
+            this.doubleBufferListView1.ColumnWidthChanging += new System.Windows.Forms.ColumnWidthChangingEventHandler(this.doubleBufferListView1_ColumnWidthChanging);
             // 
             // columnHeader1
             // 

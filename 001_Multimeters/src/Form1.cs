@@ -965,6 +965,8 @@ namespace Multimeters
                         if (saveform.ShowDialog() == DialogResult.OK)
                         {
                             SavetoolStripButton.PerformClick();
+                            // Runs the write that the click queued with BeginInvoke before Kill.
+                            Application.DoEvents();
                         }
                     }
                 }
