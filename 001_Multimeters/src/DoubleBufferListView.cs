@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -14,6 +15,21 @@ namespace Multimeters
         public DoubleBufferListView()
         {
             SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint, true);
+        }
+
+        /// <summary>
+        /// Mono's ListView lays out no item that is added between BeginUpdate and EndUpdate, and
+        /// its painting then fails past the 16 items it has room for. Under Mono the list lays out
+        /// each change at once instead; double buffering keeps it from flickering.
+        /// </summary>
+        public new void BeginUpdate()
+        {
+            if (Type.GetType("Mono.Runtime") == null) base.BeginUpdate();
+        }
+
+        public new void EndUpdate()
+        {
+            if (Type.GetType("Mono.Runtime") == null) base.EndUpdate();
         }
 
         /// <summary>
