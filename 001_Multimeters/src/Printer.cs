@@ -23,11 +23,18 @@ namespace Multimeters
         /// </summary>
         public bool Print(Graphics g, string title)
         {
+            // Draws in points, the unit that Mono's printing draws text in whatever the page unit;
+            // the page settings are in hundredths of an inch. The paper's size, as Mono's Bounds
+            // already leaves out the margins.
+            g.PageUnit = GraphicsUnit.Point;
+            const float toPoints = 0.72f;
             PageSettings page = document.DefaultPageSettings;
-            float left = page.Margins.Left;
-            float top = page.Margins.Top;
-            float width = page.Bounds.Width - page.Margins.Left - page.Margins.Right;
-            float bottom = page.Bounds.Height - page.Margins.Bottom;
+            float pageWidth = page.Landscape ? page.PaperSize.Height : page.PaperSize.Width;
+            float pageHeight = page.Landscape ? page.PaperSize.Width : page.PaperSize.Height;
+            float left = page.Margins.Left * toPoints;
+            float top = page.Margins.Top * toPoints;
+            float width = (pageWidth - page.Margins.Left - page.Margins.Right) * toPoints;
+            float bottom = (pageHeight - page.Margins.Bottom) * toPoints;
             using (Font titleFont = new Font(listView.Font.FontFamily, 14, FontStyle.Bold))
             using (Font font = new Font(listView.Font.FontFamily, 9))
             {
