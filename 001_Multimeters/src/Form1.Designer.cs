@@ -166,36 +166,43 @@ namespace Multimeters
             // 
             this.chinaeseToolStripMenuItem.Name = "chinaeseToolStripMenuItem";
             resources.ApplyResources(this.chinaeseToolStripMenuItem, "chinaeseToolStripMenuItem");
+            this.chinaeseToolStripMenuItem.Click += new System.EventHandler(this.languageItem_Click);
             // 
             // englishToolStripMenuItem
             // 
             this.englishToolStripMenuItem.Name = "englishToolStripMenuItem";
             resources.ApplyResources(this.englishToolStripMenuItem, "englishToolStripMenuItem");
+            this.englishToolStripMenuItem.Click += new System.EventHandler(this.languageItem_Click);
             // 
             // deutschtoolStripMenuItem1
             // 
             this.deutschtoolStripMenuItem1.Name = "deutschtoolStripMenuItem1";
             resources.ApplyResources(this.deutschtoolStripMenuItem1, "deutschtoolStripMenuItem1");
+            this.deutschtoolStripMenuItem1.Click += new System.EventHandler(this.languageItem_Click);
             // 
             // frenchToolStripMenuItem
             // 
             this.frenchToolStripMenuItem.Name = "frenchToolStripMenuItem";
             resources.ApplyResources(this.frenchToolStripMenuItem, "frenchToolStripMenuItem");
+            this.frenchToolStripMenuItem.Click += new System.EventHandler(this.languageItem_Click);
             // 
             // dutchToolStripMenuItem
             // 
             this.dutchToolStripMenuItem.Name = "dutchToolStripMenuItem";
             resources.ApplyResources(this.dutchToolStripMenuItem, "dutchToolStripMenuItem");
+            this.dutchToolStripMenuItem.Click += new System.EventHandler(this.languageItem_Click);
             // 
             // italianToolStripMenuItem
             // 
             this.italianToolStripMenuItem.Name = "italianToolStripMenuItem";
             resources.ApplyResources(this.italianToolStripMenuItem, "italianToolStripMenuItem");
+            this.italianToolStripMenuItem.Click += new System.EventHandler(this.languageItem_Click);
             // 
             // turkishToolStripMenuItem
             // 
             this.turkishToolStripMenuItem.Name = "turkishToolStripMenuItem";
             resources.ApplyResources(this.turkishToolStripMenuItem, "turkishToolStripMenuItem");
+            this.turkishToolStripMenuItem.Click += new System.EventHandler(this.languageItem_Click);
             // 
             // aboutToolStripMenuItem
             // 

@@ -712,6 +712,17 @@ namespace Multimeters
             MessageBox.Show(Text + " V" + System.Reflection.Assembly.GetExecutingAssembly().GetName().Version, "About");
         }
 
+        /// <summary>
+        /// The Language menu's items, in their order there, store their culture; the constructor
+        /// takes it at the next start.
+        /// </summary>
+        private void languageItem_Click(object sender, EventArgs e)
+        {
+            string[] cultures = { "zh-CN", "en-US", "de-DE", "fr-FR", "nl-NL", "it-IT", "tr-TR" };
+            Properties.Settings.Default.ConfigLanguage = cultures[languageToolStripMenuItem.DropDownItems.IndexOf((ToolStripItem)sender)];
+            Properties.Settings.Default.Save();
+        }
+
         private void helpToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Help.ShowHelp(this, "Help.chm");
