@@ -1,0 +1,146 @@
+using System;
+using System.Diagnostics;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Resources;
+using System.Threading;
+using System.Windows.Forms;
+using CommonAnalysisMultimeter;
+using Xunit;
+
+namespace Multimeters.Tests
+{
+    /// <summary>
+    /// Form1 as Program.Main starts it, with its messages pumped by the test.
+    /// </summary>
+    public class WindowTests
+    {
+        public WindowTests()
+        {
+            MeterFixture.Init();
+        }
+
+        static T Get<T>(Form1 form, string field)
+        {
+            return (T)typeof(Form1).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+        }
+
+        static bool PumpUntil(Func<bool> done, int ms)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!done() && watch.ElapsedMilliseconds < ms)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            return done();
+        }
+
+        /// <summary>
+        /// Form1_FormClosing ends the process: the test takes its other steps and disposes the form.
+        /// </summary>
+        static void Close(Form1 form)
+        {
+            form.FormClosing -= (FormClosingEventHandler)Delegate.CreateDelegate(typeof(FormClosingEventHandler), form, "Form1_FormClosing");
+            Get<MMTimer>(form, "time1").Stop();
+            DataSendAndRead comdata = Get<DataSendAndRead>(form, "comdata");
+            comdata.Silabsers.USBmonitor.RemoveUSBEventWatcher();
+            comdata.CloseBle();
+            form.Dispose();
+        }
+
+        [Fact]
+        public void TheWindowShowsTheReadingAndLogsItAtEachTick()
+        {
+            using (MeterFixture.PlugIn())
+            {
+                Form1 form = new Form1();
+                try
+                {
+                    form.Show();
+                    ListView list = Get<ListView>(form, "doubleBufferListView1");
+                    Assert.True(PumpUntil(() => list.Items.Count >= 2, 8000));
+                    Assert.Equal("COM3", Get<ToolStripComboBox>(form, "COMComboBox1").Text);
+                    Assert.Equal("Connected", Get<ToolStripStatusLabel>(form, "toolStripStatusLabel2").Text);
+                    Assert.Contains(Get<Label>(form, "label10").Text, new[] { "23.5", "24.7" });
+                    Assert.Equal("1", list.Items[0].Text);
+                    Assert.Contains(list.Items[0].SubItems[1].Text, new[] { "23.5 °C", "24.7 °C" });
+                    Assert.Contains(list.Items[0].SubItems[6].Text, new[] { "2.15 m/s", "2.25 m/s" });
+                    Assert.True(Get<ZedGraph.ZedGraphControl>(form, "zedGraphControl1").GraphPane.CurveList[0].Points.Count >= 2);
+                }
+                finally
+                {
+                    Close(form);
+                }
+            }
+        }
+
+        [Fact]
+        public void TheSamplingRateDialogChangesTheLoggingInterval()
+        {
+            using (MeterFixture.PlugIn(100))
+            {
+                Form1 form = new Form1();
+                try
+                {
+                    form.Show();
+                    ListView list = Get<ListView>(form, "doubleBufferListView1");
+                    Assert.True(PumpUntil(() => list.Items.Count >= 1, 8000));
+                    System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 100 };
+                    answer.Tick += (sender, e) =>
+                    {
+                        SamplingRateFrom dialog = Application.OpenForms.OfType<SamplingRateFrom>().FirstOrDefault();
+                        if (dialog == null) return;
+                        answer.Stop();
+                        dialog.Controls.OfType<NumericUpDown>().Single().Value = 0.2m;
+                        ((Button)dialog.AcceptButton).PerformClick();
+                    };
+                    answer.Start();
+                    Get<ToolStripButton>(form, "SettoolStripButton").PerformClick();
+                    int before = list.Items.Count;
+                    PumpUntil(() => false, 2000);
+                    Assert.InRange(list.Items.Count - before, 7, 12);
+                }
+                finally
+                {
+                    Close(form);
+                }
+            }
+        }
+
+        [Fact]
+        public void TheChosenLanguageIsTakenAtTheNextStart()
+        {
+            Form1 form = new Form1();
+            Get<ToolStripMenuItem>(form, "deutschtoolStripMenuItem1").PerformClick();
+            Close(form);
+            form = new Form1();
+            try
+            {
+                Assert.Equal("Verbinden", Get<ToolStripButton>(form, "ConnecttoolStripButton").Text);
+                Assert.Equal("TEMP", Get<ColumnHeader>(form, "columnHeader4").Text);
+                Assert.Equal("Zeit", Get<ColumnHeader>(form, "columnHeader2").Text);
+                Get<ToolStripMenuItem>(form, "englishToolStripMenuItem").PerformClick();
+            }
+            finally
+            {
+                Close(form);
+            }
+            Assert.Equal("Connect", Get<ToolStripButton>(form = new Form1(), "ConnecttoolStripButton").Text);
+            Close(form);
+
+            // ConnecttoolStripButton_Click reads the link state from the button's text, and the
+            // status bar starts with the Disconnect text, in every language.
+            ResourceManager forms = new ResourceManager("Multimeters.Form1", typeof(Form1).Assembly);
+            ResourceManager strings = new ResourceManager("Multimeters.WinFormStrings", typeof(Form1).Assembly);
+            foreach (string name in new[] { "zh-CN", "en-US", "de-DE", "fr-FR", "nl-NL", "it-IT", "tr-TR" })
+            {
+                CultureInfo culture = new CultureInfo(name);
+                Assert.Equal(strings.GetString("Connect", culture), forms.GetString("ConnecttoolStripButton.Text", culture));
+                Assert.Equal(strings.GetString("Disconnect", culture), forms.GetString("toolStripStatusLabel2.Text", culture));
+                Assert.Equal(name == "en-US", strings.GetString("SaveAsk", culture) == strings.GetString("SaveAsk", CultureInfo.InvariantCulture));
+            }
+        }
+    }
+}
