@@ -37,9 +37,9 @@ namespace CommonAnalysisMultimeter
         }
         public DataSendAndRead()
         {
-            LoadBlue4();
             multimeterdataanalysis = new MultimeterAnalysis();
             multimeterdataanalysis.DataChange += multimeterdataanalysis_DataChange;
+            LoadBlue4();
         }
         void multimeterdataanalysis_DataChange(MultimeterData data)
         {
