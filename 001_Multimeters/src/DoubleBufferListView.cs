@@ -10,6 +10,7 @@ namespace Multimeters
     /// </summary>
     public class DoubleBufferListView : ListView
     {
+        private static readonly bool onMono = Type.GetType("Mono.Runtime") != null;
         private bool reverse;
 
         public DoubleBufferListView()
@@ -24,12 +25,12 @@ namespace Multimeters
         /// </summary>
         public new void BeginUpdate()
         {
-            if (Type.GetType("Mono.Runtime") == null) base.BeginUpdate();
+            if (!onMono) base.BeginUpdate();
         }
 
         public new void EndUpdate()
         {
-            if (Type.GetType("Mono.Runtime") == null) base.EndUpdate();
+            if (!onMono) base.EndUpdate();
         }
 
         /// <summary>
