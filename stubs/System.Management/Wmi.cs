@@ -89,8 +89,9 @@ namespace System.Management
         void Poll(object state)
         {
             HashSet<string> now = ReadDevices();
-            HashSet<string> changed = query.EventClassName == "__InstanceCreationEvent" ? new HashSet<string>(now) : new HashSet<string>(present);
-            changed.ExceptWith(query.EventClassName == "__InstanceCreationEvent" ? present : now);
+            bool creation = query.EventClassName == "__InstanceCreationEvent";
+            HashSet<string> changed = new HashSet<string>(creation ? now : present);
+            changed.ExceptWith(creation ? present : now);
             present = now;
             foreach (string device in changed)
             {
