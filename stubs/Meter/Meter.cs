@@ -63,7 +63,7 @@ static class Meter
         tcgetattr(slaveFd, termios);
         cfmakeraw(termios);
         tcsetattr(slaveFd, 0, termios);
-        if (File.Exists(port) || Directory.Exists(port)) File.Delete(port);
+        File.Delete(port);
         Syscall.symlink(slave, port);
 
         using (RegistryKey key = Registry.LocalMachine.CreateSubKey("SYSTEM\\CurrentControlSet\\Enum\\" + device + "\\Device Parameters"))
