@@ -31,6 +31,7 @@ namespace Multimeters
        DataSave datasave;
        System.Resources.ResourceManager LocRM;
        PrintDocument pd;
+       Printer print;
        DataSendAndRead comdata;
         bool userDisCon;
         /// <summary>
@@ -661,11 +662,12 @@ namespace Multimeters
             {
                 if (doubleBufferListView1.Items.Count > 0)
                 {
-                    // Logging is paused while printing; pd_PrintPage clears onSave only when
-                    // Printer.Print returns false.
+                    // Logging is paused while printing; pd_PrintPage clears onSave after the last
+                    // page, and a cancelled dialog at once.
                     onSave = true;
                     //打印测试
                     pd = new PrintDocument();
+                    print = new Printer(doubleBufferListView1, pd);
                     pd.PrintPage += new PrintPageEventHandler(pd_PrintPage);
                     PrintDialog printdia = new PrintDialog();
                     printdia.AllowPrintToFile = true;//允许打印当前文档到一个文件
@@ -681,6 +683,10 @@ namespace Multimeters
                     {
                         pd.Print();
                     }
+                    else
+                    {
+                        onSave = false;
+                    }
                 }
                 else
                 {
@@ -695,8 +701,8 @@ namespace Multimeters
         //项打印页中发出呈现页以打印的PrintDocument.PrintPage 事件引发
         private void pd_PrintPage(object sender, PrintPageEventArgs e)
         {
-            Printer print = new Printer(doubleBufferListView1, pd);
-            if (!print.Print(e.Graphics, this.Text))
+            e.HasMorePages = print.Print(e.Graphics, this.Text);
+            if (!e.HasMorePages)
             {
                 MessageBox.Show(LocRM.GetString("Printsuccessfully"));
                 onSave = false;

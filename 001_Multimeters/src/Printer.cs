@@ -11,6 +11,7 @@ namespace Multimeters
     {
         private ListView listView;
         private PrintDocument document;
+        private int row;
 
         public Printer(ListView listView, PrintDocument document)
         {
@@ -19,7 +20,8 @@ namespace Multimeters
         }
 
         /// <summary>
-        /// Returns true only when rows are left over for another page.
+        /// Returns true only when rows are left over for another page, which the next call goes on
+        /// from.
         /// </summary>
         public bool Print(Graphics g, string title)
         {
@@ -45,7 +47,6 @@ namespace Multimeters
                 foreach (ColumnHeader column in listView.Columns) total += column.Width;
                 float scale = width / total;
                 y = DrawRow(g, font, left, y, lineHeight, scale, null);
-                int row = 0;
                 while (row < listView.Items.Count && y + lineHeight <= bottom)
                 {
                     y = DrawRow(g, font, left, y, lineHeight, scale, listView.Items[row]);

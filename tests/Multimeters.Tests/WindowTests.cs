@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Resources;
@@ -106,6 +107,56 @@ namespace Multimeters.Tests
                 {
                     Close(form);
                 }
+            }
+        }
+
+        [Fact]
+        public void AListLongerThanAPagePrintsOnSeveralPagesToItsLastRow()
+        {
+            string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
+            Directory.CreateDirectory(folder);
+            string[] before = Directory.GetFiles(folder, "*.pdf");
+            Form1 form = new Form1();
+            try
+            {
+                form.Show();
+                ListView list = Get<ListView>(form, "doubleBufferListView1");
+                for (int i = 1; i <= 100; i++)
+                    list.Items.Add(new ListViewItem(Enumerable.Range(0, 9).Select(j => "r" + i).ToArray()));
+                // Answers the print dialog, then the message that the print is done, with OK.
+                System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 200 };
+                answer.Tick += (sender, e) =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form && f.AcceptButton != null);
+                    if (dialog != null) ((Button)dialog.AcceptButton).PerformClick();
+                };
+                answer.Start();
+                Get<ToolStripButton>(form, "PrinttoolStripButton").PerformClick();
+                answer.Stop();
+                Assert.False(Get<bool>(form, "onSave"));
+            }
+            finally
+            {
+                Close(form);
+            }
+            string pdf = null, text = "";
+            for (int i = 0; i < 100 && !text.Contains("r100"); i++)
+            {
+                Thread.Sleep(200);
+                pdf = Directory.GetFiles(folder, "*.pdf").Except(before).FirstOrDefault();
+                if (pdf != null) text = Run("pdftotext", "\"" + pdf + "\" -");
+            }
+            Assert.Contains("r100", text);
+            Assert.Matches(@"Pages:\s+[2-9]", Run("pdfinfo", "\"" + pdf + "\""));
+        }
+
+        static string Run(string program, string arguments)
+        {
+            using (Process process = Process.Start(new ProcessStartInfo(program, arguments) { UseShellExecute = false, RedirectStandardOutput = true }))
+            {
+                string output = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                return output;
             }
         }
 
