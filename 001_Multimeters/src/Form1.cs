@@ -63,6 +63,9 @@ namespace Multimeters
                 {
                     Thread.CurrentThread.CurrentUICulture = new CultureInfo(dllname);
                 }
+                // Every other thread takes it too, as the USB and serial events, whose handlers
+                // set texts from LocRM, arrive off the UI thread.
+                CultureInfo.DefaultThreadCurrentUICulture = Thread.CurrentThread.CurrentUICulture;
                 LocRM = new System.Resources.ResourceManager("Multimeters.WinFormStrings", typeof(Form1).Assembly);
                 InitializeComponent();
                 mypane = zedGraphControl1.GraphPane;

@@ -161,6 +161,36 @@ namespace Multimeters.Tests
         }
 
         [Fact]
+        public void TheChosenLanguageHoldsWhenTheMeterIsPluggedInAgain()
+        {
+            Form1 form = new Form1();
+            Get<ToolStripMenuItem>(form, "deutschtoolStripMenuItem1").PerformClick();
+            Close(form);
+            form = new Form1();
+            try
+            {
+                form.Show();
+                ToolStripButton connect = Get<ToolStripButton>(form, "ConnecttoolStripButton");
+                ToolStripStatusLabel status = Get<ToolStripStatusLabel>(form, "toolStripStatusLabel2");
+                using (MeterFixture.PlugIn())
+                    Assert.True(PumpUntil(() => Get<ListView>(form, "doubleBufferListView1").Items.Count >= 1, 8000));
+                Assert.True(PumpUntil(() => status.Text == "Verbindung wird wiederhergestellt...", 8000), status.Text);
+                using (MeterFixture.PlugIn())
+                {
+                    Assert.True(PumpUntil(() => status.Text == "Verbunden" && connect.Text == "Trennen", 8000), status.Text + " " + connect.Text);
+                    connect.PerformClick();
+                    Assert.Equal("Verbinden", connect.Text);
+                    Assert.False(Get<DataSendAndRead>(form, "comdata").Silabsers.IsConnect);
+                }
+            }
+            finally
+            {
+                Get<ToolStripMenuItem>(form, "englishToolStripMenuItem").PerformClick();
+                Close(form);
+            }
+        }
+
+        [Fact]
         public void TheChosenLanguageIsTakenAtTheNextStart()
         {
             Form1 form = new Form1();
