@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace CommonAnalysisMultimeter
 {
     /// <summary>
-    /// Collects bytes across reads and cuts out one frame: 0xD5, one byte, a two-byte length, then
+    /// Collects bytes across reads and cuts out each frame: 0xD5, one byte, a two-byte length, then
     /// that many payload bytes.
     /// </summary>
     public class MultimeterAnalysis
@@ -48,13 +48,15 @@ namespace CommonAnalysisMultimeter
                     {
                         byte[] Getcmd = new byte[length];
                         buffer.CopyTo(4, Getcmd, 0, Getcmd.Length);
-                        // The whole buffer is cleared, so any bytes after this frame go with it.
-                        buffer.Clear();
+                        // Only this frame is taken out; the bytes after it are parsed next, so a
+                        // second frame in the same read is not lost.
+                        buffer.RemoveRange(0, length + 4);
                         MultimeterData Query = new MultimeterData(Getcmd);
                         if (datachangedelegate != null)
                         {
                             datachangedelegate(Query);
                         }
+                        ProcessData();
                       
                     }
                     

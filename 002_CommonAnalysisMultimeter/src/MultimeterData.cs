@@ -162,19 +162,18 @@ namespace CommonAnalysisMultimeter
         }
         /// <summary>
         /// c#结果保留小数点位数
-        /// *向下取整
+        /// *四舍五入
         /// </summary>
         /// <param name="n">小数点位数</param>
         /// <param name="result">原始值</param>
         /// <returns>返回的值</returns>
         public double GetN(int n, double result)
         {//先进行数据变换 小数偏移n位
-            // This floors rather than rounds. With n = 2, 1.239 becomes 123.9, then 123, then
-            // 1.23. Negative values move away from zero, so -1.231 gives -1.24. A float widened to
-            // double can sit just below the shown digits: 0.29f is 0.28999..., so n = 2 gives
-            // 0.28.
+            // This rounds to the nearest, halves away from zero. With n = 2, 1.239 becomes 123.9,
+            // then 124, then 1.24, and -1.231 gives -1.23. A float widened to double can sit just
+            // below the shown digits, as 0.29f is 0.28999..., and rounding still gives 0.29.
             result *= Math.Pow(10, n); //下面进行取整
-            result = Math.Floor(result); //实现向下取整
+            result = Math.Round(result, MidpointRounding.AwayFromZero); //四舍五入取整
             result /= Math.Pow(10, n); //小数偏移回去
             return result;
         }
@@ -309,7 +308,7 @@ namespace CommonAnalysisMultimeter
                     Unit = "A~";
                     data /= 1000;
                     break;
-                case 0x5b:
+                case 0x0b:
                     Unit = "mA~";
                     break;
                 case 0x0c:
@@ -442,8 +441,8 @@ namespace CommonAnalysisMultimeter
         private string mainData(string data, byte decimalPointPosition)
         {
             // Inserts the point decimalPointPosition characters from the right. An empty string,
-            // or one shorter than that, is returned unchanged.
-            if (!(data.Length <= 0 || data.Length < decimalPointPosition))
+            // one shorter than that, or a position of 0 is returned unchanged.
+            if (!(data.Length <= 0 || data.Length < decimalPointPosition || decimalPointPosition == 0))
             {
                 data = data.Insert(data.Length - decimalPointPosition, ".");
             }

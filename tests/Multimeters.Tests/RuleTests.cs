@@ -44,6 +44,12 @@ namespace Multimeters.Tests
             Assert.Single(got);
             analysis.AddBytes(frame);
             Assert.Equal(2, got.Count);
+
+            // Two frames and the start of a third in one read: each is cut out in turn.
+            analysis.AddBytes(frame.Concat(frame).Concat(frame.Take(5)).ToArray());
+            Assert.Equal(4, got.Count);
+            analysis.AddBytes(frame.Skip(5).ToArray());
+            Assert.Equal(5, got.Count);
         }
 
         [Fact]
@@ -52,8 +58,9 @@ namespace Multimeters.Tests
             Assert.Equal("----", new ShowData(Reading(1.5f, 0xE1, 0x02)).DataValue);
             Assert.Equal("-0L", new ShowData(Reading(1.5f, 0xF0, 0x02)).DataValue);
             Assert.Equal("0.00", new ShowData(Reading(0f, 2, 0x02)).DataValue);
-            Assert.Equal("1.23", new ShowData(Reading(1.239f, 2, 0x02)).DataValue);
-            Assert.Equal("-1.24", new ShowData(Reading(-1.231f, 2, 0x02)).DataValue);
+            Assert.Equal("0.29", new ShowData(Reading(0.29f, 2, 0x02)).DataValue);
+            Assert.Equal("-1.23", new ShowData(Reading(-1.231f, 2, 0x02)).DataValue);
+            Assert.Equal("mA~", new ShowData(Reading(1.5f, 1, 0x0B)).Unit);
             ShowData millivolts = new ShowData(Reading(0.5f, 0, 0x03));
             Assert.Equal("500 mV", millivolts.DataValue + " " + millivolts.Unit);
         }

@@ -64,9 +64,9 @@ namespace Multimeters.Tests
                     Assert.True(PumpUntil(() => list.Items.Count >= 2, 8000));
                     Assert.Equal("COM3", Get<ToolStripComboBox>(form, "COMComboBox1").Text);
                     Assert.Equal("Connected", Get<ToolStripStatusLabel>(form, "toolStripStatusLabel2").Text);
-                    Assert.Contains(Get<Label>(form, "label10").Text, new[] { "23.5", "24.7" });
+                    Assert.Contains(Get<Label>(form, "label10").Text, new[] { "23.5", "24.8" });
                     Assert.Equal("1", list.Items[0].Text);
-                    Assert.Contains(list.Items[0].SubItems[1].Text, new[] { "23.5 °C", "24.7 °C" });
+                    Assert.Contains(list.Items[0].SubItems[1].Text, new[] { "23.5 °C", "24.8 °C" });
                     Assert.Contains(list.Items[0].SubItems[6].Text, new[] { "2.15 m/s", "2.25 m/s" });
                     Assert.True(Get<ZedGraph.ZedGraphControl>(form, "zedGraphControl1").GraphPane.CurveList[0].Points.Count >= 2);
                 }
