@@ -146,7 +146,7 @@ namespace DaldeDor
                 sPortName = SerialPort.GetPortNames();
 
                 //COM口匹配的正则表达式
-                string RegexComPort = "(COM[1-9][0-9]?)";
+                string RegexComPort = "(COM[1-9][0-9]*)";
 
                 for (int i = 0; i < sPortName.Length; i++)
                 {
@@ -370,10 +370,11 @@ namespace DaldeDor
 
                 Trace.WriteLine("SilabserTools:217 lines,RegistryKey_rk2:" + rk2.Name + "\tStatus:true");
 
+                // Each key opened below is closed when its block ends.
+                using (rk2)
                 foreach (String s1 in rk2.GetSubKeyNames())
+                using (RegistryKey rk3 = rk2.OpenSubKey(s1))
                 {
-                    RegistryKey rk3 = rk2.OpenSubKey(s1);
-
 
                     if(s1 == "USB")  Trace.WriteLine("SilabserTools:222 lines, Find USB:"+s1 + "\tStatus:true");
 
@@ -385,14 +386,15 @@ namespace DaldeDor
 
                             Trace.WriteLine("SilabserTools:227 lines,_rx.Match:" + s2 +"\tStatus:true");
 
-                            RegistryKey rk4 = rk3.OpenSubKey(s2);
+                            using (RegistryKey rk4 = rk3.OpenSubKey(s2))
                             foreach (String s3 in rk4.GetSubKeyNames())
+                            using (RegistryKey rk5 = rk4.OpenSubKey(s3))
+                            using (RegistryKey rk6 = rk5.OpenSubKey("Device Parameters"))
                             {
-                                RegistryKey rk5 = rk4.OpenSubKey(s3);
-                                // Any exception, such as an instance without Device Parameters,
-                                // ends the whole scan; the ports collected so far are still
-                                // returned.
-                                RegistryKey rk6 = rk5.OpenSubKey("Device Parameters");
+                                // An instance without Device Parameters is passed over. Any
+                                // exception ends the whole scan; the ports collected so far are
+                                // still returned.
+                                if (rk6 == null) continue;
 
 
                                 Trace.WriteLine("SilabserTools:234 lines,Device Parameters:"+rk6.Name+"\tStatus:true");
