@@ -121,7 +121,9 @@ namespace Multimeters
         private void showDataToList(MultimeterData data)
         {
             // The sample is stamped and added before the overload call because the overload reads
-            // the time back from AllData[count - 1].
+            // the time back from AllData[count - 1]. Each sample is a copy of its own, as a reading
+            // is logged again at each tick until the next one arrives.
+            data = data.Copy();
             data.SetTime(DateTime.Now);
             AllData.Add(data);
             showDataToList(data, AllData.Count);
@@ -242,8 +244,13 @@ namespace Multimeters
         private string ChangeUnit(String data)
         {
             // Celsius to Fahrenheit, e.g. 25 becomes 25 × 1.8 + 32 = 77.0, kept to one decimal.
-            // Parsing uses the thread's current culture, and non-numeric text throws.
-            float t = float.Parse(data);
+            // Parsing uses the thread's current culture; text that is no number, such as the
+            // overload "0L", is returned as it is.
+            float t;
+            if (!float.TryParse(data, out t))
+            {
+                return data;
+            }
             t = t * 1.8f + 32;
             return t.ToString("0.0");
         }
@@ -369,8 +376,11 @@ namespace Multimeters
         {
             try
             {
-                // Clearing AllData restarts sample numbering at 1 for the next logged sample.
+                // Clearing AllData restarts sample numbering at 1 for the next logged sample, and
+                // the Y axis follows the new values again.
                 AllData.Clear();
+                YMax = 0;
+                mypane.YAxis.Scale.MaxAuto = true;
                 for (int i = 0; i < AllPointlist.Count; i++)
                 {
                     AllPointlist[i].Clear();
@@ -673,6 +683,8 @@ namespace Multimeters
                     print = new Printer(doubleBufferListView1, pd);
                     pd.PrintPage += new PrintPageEventHandler(pd_PrintPage);
                     PrintDialog printdia = new PrintDialog();
+                    // The printer and settings chosen in the dialog are the document's.
+                    printdia.Document = pd;
                     printdia.AllowPrintToFile = true;//允许打印当前文档到一个文件
                     printdia.AllowCurrentPage = true;
                     printdia.AllowSomePages = true;
@@ -698,6 +710,8 @@ namespace Multimeters
             }
             catch (System.Exception ex)
             {
+                // A print that fails lets logging go on, as a cancelled one does.
+                onSave = false;
                 System.Diagnostics.Trace.WriteLine("Form1：875 lines" + ex.Message + "\tStatus:true");
             }
         }

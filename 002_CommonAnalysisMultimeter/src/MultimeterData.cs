@@ -81,6 +81,14 @@ namespace CommonAnalysisMultimeter
             GetTime = time;
         }
 
+        /// <summary>
+        /// A copy with the same readings and a time of its own.
+        /// </summary>
+        public MultimeterData Copy()
+        {
+            return (MultimeterData)MemberwiseClone();
+        }
+
         public Command CMD
         {
             get;

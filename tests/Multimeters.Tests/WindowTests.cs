@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
@@ -78,9 +79,39 @@ namespace Multimeters.Tests
         }
 
         [Fact]
+        public void InFahrenheitATemperatureOverloadIsLoggedAsItIs()
+        {
+            using (MeterFixture.PlugIn(200, "04 00 | 75.2 1 19 23 00 | 45.2 1 1C 2B 00 | 24.0 1 19 22 00 | 45.2 1 1C 2B 00 | 0 FF 18 22 00 | 350 0 1B 30 00 | 62.3 1 0F 2C 00 | 2.15 2 1A 26 00 | 12.5 1 1D 32 00\n"))
+            {
+                Form1 form = new Form1();
+                int messages = 0;
+                System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 100 };
+                answer.Tick += (sender, e) =>
+                {
+                    Form message = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form && f.AcceptButton != null);
+                    if (message != null) { messages++; ((Button)message.AcceptButton).PerformClick(); }
+                };
+                try
+                {
+                    form.Show();
+                    answer.Start();
+                    ListView list = Get<ListView>(form, "doubleBufferListView1");
+                    PumpUntil(() => list.Items.Count >= 2, 5000);
+                    Assert.Equal(0, messages);
+                    Assert.Equal(new[] { "75.2 °F", "0L °F" }, new[] { list.Items[0].SubItems[1].Text, list.Items[0].SubItems[3].Text });
+                }
+                finally
+                {
+                    answer.Stop();
+                    Close(form);
+                }
+            }
+        }
+
+        [Fact]
         public void TheSamplingRateDialogChangesTheLoggingInterval()
         {
-            using (MeterFixture.PlugIn(100))
+            using (MeterFixture.PlugIn(500))
             {
                 Form1 form = new Form1();
                 try
@@ -102,6 +133,10 @@ namespace Multimeters.Tests
                     int before = list.Items.Count;
                     PumpUntil(() => false, 2000);
                     Assert.InRange(list.Items.Count - before, 7, 12);
+                    // Logged faster than the meter sends, a reading stands in several rows, each
+                    // with the time it was logged at.
+                    List<MultimeterData> logged = Get<List<MultimeterData>>(form, "AllData");
+                    Assert.Equal(logged.Count, logged.Select(data => data.GetTime).Distinct().Count());
                 }
                 finally
                 {
@@ -123,17 +158,27 @@ namespace Multimeters.Tests
                 ListView list = Get<ListView>(form, "doubleBufferListView1");
                 for (int i = 1; i <= 100; i++)
                     list.Items.Add(new ListViewItem(Enumerable.Range(0, 9).Select(j => "r" + i).ToArray()));
-                // Answers the print dialog, then the message that the print is done, with OK.
+                // Cancels the print dialog first; then asks for two copies in it, and answers it
+                // and the message that the print is done with OK.
+                bool cancel = true;
                 System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 200 };
                 answer.Tick += (sender, e) =>
                 {
                     Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form && f.AcceptButton != null);
-                    if (dialog != null) ((Button)dialog.AcceptButton).PerformClick();
+                    if (dialog == null) return;
+                    if (cancel) { ((Button)dialog.CancelButton).PerformClick(); return; }
+                    foreach (NumericUpDown copies in Descendants(dialog).OfType<NumericUpDown>()) copies.Value = 2;
+                    ((Button)dialog.AcceptButton).PerformClick();
                 };
                 answer.Start();
-                Get<ToolStripButton>(form, "PrinttoolStripButton").PerformClick();
+                ToolStripButton print = Get<ToolStripButton>(form, "PrinttoolStripButton");
+                print.PerformClick();
+                Assert.False(Get<bool>(form, "onSave"));
+                cancel = false;
+                print.PerformClick();
                 answer.Stop();
                 Assert.False(Get<bool>(form, "onSave"));
+                Assert.Equal(2, Get<System.Drawing.Printing.PrintDocument>(form, "pd").PrinterSettings.Copies);
             }
             finally
             {
@@ -148,6 +193,11 @@ namespace Multimeters.Tests
             }
             Assert.Contains("r100", text);
             Assert.Matches(@"Pages:\s+[2-9]", Run("pdfinfo", "\"" + pdf + "\""));
+        }
+
+        static IEnumerable<Control> Descendants(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(Descendants(child)));
         }
 
         static string Run(string program, string arguments)
