@@ -49,13 +49,13 @@ namespace DaldeDor
             // Predefined Win32 handle for HKEY_LOCAL_MACHINE.
             uint HKEY_LOCAL_MACHINE = 0x80000002;
             int phkResult = -1;
-            int Resul = RegOpenKey(HKEY_LOCAL_MACHINE, "Hardware\\DEVICEMAP\\SERIALCOMM", ref phkResult);
+            int result = RegOpenKey(HKEY_LOCAL_MACHINE, "Hardware\\DEVICEMAP\\SERIALCOMM", ref phkResult);
 
-            Trace.WriteLine("Comstatic:30 lines,RegOpenKey:" + Resul + "\tstatus:true");
+            Trace.WriteLine("Comstatic:30 lines,RegOpenKey:" + result + "\tstatus:true");
 
             try
             {
-                if (Resul == (0))
+                if (result == 0)
                 {
                     int index = 0;
                     int bufferSize = 255;
@@ -109,7 +109,7 @@ namespace DaldeDor
             finally
             {
                 // Only a handle that was opened successfully is closed.
-                if (Resul == (0)) RegCloseKey(phkResult);
+                if (result == 0) RegCloseKey(phkResult);
             }
 
             if (list.Count == 0) serialPortNames = new string[0];

@@ -401,7 +401,7 @@ namespace DaldeDor
 
                                 comports.Add((string)rk6.GetValue("PortName"));
 
-                                Trace.WriteLine("SilabserTools:236 lines,PortName:" + (string)rk6.GetValue("PortName") + "\tStatus:true");
+                                Trace.WriteLine("SilabserTools:236 lines,PortName:" + rk6.GetValue("PortName") + "\tStatus:true");
 
                             }
                         }
