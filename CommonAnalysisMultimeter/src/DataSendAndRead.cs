@@ -101,7 +101,7 @@ namespace CommonAnalysisMultimeter
             {
                 case Command.HOLD:
                     commanddata.Add(0x02);
-                    commanddata.Add(0x90);
+                    commanddata.Add((byte)Command.HOLD);
                     if(longpress)
                     {
                         // A long press differs from a short one only by these two 0xFF bytes
@@ -112,7 +112,7 @@ namespace CommonAnalysisMultimeter
                     break;
                 case Command.MAXMIN:
                     commanddata.Add(0x02);
-                    commanddata.Add(0x91);
+                    commanddata.Add((byte)Command.MAXMIN);
                     if (longpress)
                     {
                         commanddata.Add(0xff);
@@ -121,7 +121,7 @@ namespace CommonAnalysisMultimeter
                     break;
                 case Command.VEL_TEMP_TYPE_K:
                     commanddata.Add(0x02);
-                    commanddata.Add(0xa2);
+                    commanddata.Add((byte)Command.VEL_TEMP_TYPE_K);
                     if (longpress)
                     {
                         commanddata.Add(0xff);
@@ -130,7 +130,7 @@ namespace CommonAnalysisMultimeter
                     break;
                 case Command.Backlight:
                     commanddata.Add(0x02);
-                    commanddata.Add(0xa3);
+                    commanddata.Add((byte)Command.Backlight);
                     if (longpress)
                     {
                         commanddata.Add(0xff);
@@ -139,7 +139,7 @@ namespace CommonAnalysisMultimeter
                     break;
                 case Command.UP:
                     commanddata.Add(0x02);
-                    commanddata.Add(0xa4);
+                    commanddata.Add((byte)Command.UP);
                     if (longpress)
                     {
                         commanddata.Add(0xff);
@@ -148,7 +148,7 @@ namespace CommonAnalysisMultimeter
                     break;
                 case Command.Down:
                     commanddata.Add(0x02);
-                    commanddata.Add(0xa5);
+                    commanddata.Add((byte)Command.Down);
                     if (longpress)
                     {
                         commanddata.Add(0xff);
@@ -157,7 +157,7 @@ namespace CommonAnalysisMultimeter
                     break;
                 case Command.SwitchSoundMode:
                     commanddata.Add(0x02);
-                    commanddata.Add(0xa6);
+                    commanddata.Add((byte)Command.SwitchSoundMode);
                     if (longpress)
                     {
                         commanddata.Add(0xff);
@@ -166,7 +166,7 @@ namespace CommonAnalysisMultimeter
                     break;
                 case Command.Shutdown:
                     commanddata.Add(0x02);
-                    commanddata.Add(0xa7);
+                    commanddata.Add((byte)Command.Shutdown);
                     if (longpress)
                     {
                         commanddata.Add(0xff);

@@ -46,15 +46,15 @@ namespace CommonAnalysisMultimeter
                     }
                     if (buffer.Count >= length + 4)
                     {
-                        byte[] Getcmd = new byte[length];
-                        buffer.CopyTo(4, Getcmd, 0, Getcmd.Length);
+                        byte[] payload = new byte[length];
+                        buffer.CopyTo(4, payload, 0, payload.Length);
                         // Only this frame is taken out; the bytes after it are parsed next, so a
                         // second frame in the same read is not lost.
                         buffer.RemoveRange(0, length + 4);
-                        MultimeterData Query = new MultimeterData(Getcmd);
+                        MultimeterData data = new MultimeterData(payload);
                         if (datachangedelegate != null)
                         {
-                            datachangedelegate(Query);
+                            datachangedelegate(data);
                         }
                         ProcessData();
                       
