@@ -54,14 +54,14 @@ namespace Multimeters
                 // An empty or missing setting falls back to en-US. The culture is set before the
                 // ResourceManager and InitializeComponent so the form picks up localized
                 // resources.
-                String dllname = Properties.Settings.Default.ConfigLanguage;
-                if (dllname == null || dllname == "")
+                String language = Properties.Settings.Default.ConfigLanguage;
+                if (language == null || language == "")
                 {
                     Thread.CurrentThread.CurrentUICulture = new CultureInfo("en-US");
                 }
                 else
                 {
-                    Thread.CurrentThread.CurrentUICulture = new CultureInfo(dllname);
+                    Thread.CurrentThread.CurrentUICulture = new CultureInfo(language);
                 }
                 // Every other thread takes it too, as the USB and serial events, whose handlers
                 // set texts from LocRM, arrive off the UI thread.
@@ -86,7 +86,7 @@ namespace Multimeters
                 timer1.Interval = 1000;
                 // timer1 only refreshes the clock in the status bar.
                 timer1.Start();
-                lodUsb();
+                loadUsb();
             }
             catch (System.Exception ex)
             {
@@ -100,7 +100,7 @@ namespace Multimeters
             // sends at.
             if (comdata.Silabsers.IsConnect && !onSave)
             {
-                MethodInvoker ss = () =>
+                MethodInvoker mi = () =>
                 {
                     // onSave is checked again because a save or print can begin between queuing
                     // this delegate and its running on the UI thread.
@@ -115,7 +115,7 @@ namespace Multimeters
                         showDataToList(Data);
                     }
                 };
-                BeginInvoke(ss);
+                BeginInvoke(mi);
             }
         }
         private void showDataToList(MultimeterData data)
@@ -291,7 +291,7 @@ namespace Multimeters
                             // Readings containing "L" are plotted at 1e12 without raising YMax, so
                             // the point lies above the visible range while its tooltip keeps the
                             // raw text and label7's unit.
-                            AllPointlist[i - 2].Add(count, (double)1000000000000, data.Data[i].DataValue + label7.Text + "\r\n" + "Time：" + AllData[count - 1].GetTime.ToString());
+                            AllPointlist[i - 2].Add(count, 1000000000000, data.Data[i].DataValue + label7.Text + "\r\n" + "Time：" + AllData[count - 1].GetTime.ToString());
                         }
 
                     }
@@ -365,7 +365,6 @@ namespace Multimeters
         private void doubleBufferListView1_ColumnWidthChanging(object sender,
             ColumnWidthChangingEventArgs e)
         {
-            ColumnHeader clmTemp = doubleBufferListView1.Columns[e.ColumnIndex];
             //设置要改变为的列宽
             e.NewWidth = this.doubleBufferListView1.Columns[e.ColumnIndex].Width;
             //取消列宽改变的操作
@@ -419,13 +418,13 @@ namespace Multimeters
                 }
                 // Set before AddCurve so the symbols of the new curves take this size.
                 Symbol.Default.Size = 2;
-               ZedGraph.LineItem curvetemp = mypane.AddCurve("TEMP", AllPointlist[0], Color.Red, SymbolType.Diamond);
-               ZedGraph.LineItem curverh = mypane.AddCurve("RH", AllPointlist[1], Color.Blue, SymbolType.Diamond);
-               ZedGraph.LineItem curvetypek = mypane.AddCurve("TYPE K", AllPointlist[2], Color.Orange, SymbolType.Diamond);
-               ZedGraph.LineItem curvelight = mypane.AddCurve("LIGHT", AllPointlist[3], Color.Green, SymbolType.Diamond);
-               ZedGraph.LineItem curvesound = mypane.AddCurve("SOUND", AllPointlist[4], Color.Black, SymbolType.Diamond);
-               ZedGraph.LineItem curveVel = mypane.AddCurve("VEL", AllPointlist[5], Color.Yellow, SymbolType.Diamond);
-               ZedGraph.LineItem curveflow = mypane.AddCurve("FLOW", AllPointlist[6], Color.Purple, SymbolType.Diamond);
+               mypane.AddCurve("TEMP", AllPointlist[0], Color.Red, SymbolType.Diamond);
+               mypane.AddCurve("RH", AllPointlist[1], Color.Blue, SymbolType.Diamond);
+               mypane.AddCurve("TYPE K", AllPointlist[2], Color.Orange, SymbolType.Diamond);
+               mypane.AddCurve("LIGHT", AllPointlist[3], Color.Green, SymbolType.Diamond);
+               mypane.AddCurve("SOUND", AllPointlist[4], Color.Black, SymbolType.Diamond);
+               mypane.AddCurve("VEL", AllPointlist[5], Color.Yellow, SymbolType.Diamond);
+               mypane.AddCurve("FLOW", AllPointlist[6], Color.Purple, SymbolType.Diamond);
                 zedGraphControl1.AxisChange();
             }
         }
@@ -463,7 +462,7 @@ namespace Multimeters
         /// <summary>
         /// usb监听添加方法
         /// </summary>
-        private void lodUsb()
+        private void loadUsb()
         {
             // The same handler serves insertion and removal; the TimeSpan is the WMI polling
             // interval of one second.
@@ -800,7 +799,7 @@ namespace Multimeters
                         {
                             con.Width = (int)(con.Width * widthscale);//宽度  
                             con.Height = (int)(con.Height * heightscale);//高度 
-                            con.Font = new Font("songti", (float)(con.Height / 2));//调整字体大小  
+                            con.Font = new Font("songti", con.Height / 2);//调整字体大小  
                         }
                     }
                 }
